@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty component marker.
+/// </summary>
+public class ShopModel : MonoBehaviour
+{
+
+}

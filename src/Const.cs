@@ -1,0 +1,4 @@
+public static class Const
+{
+    public const string SettingsFileName = "Settings.xml";
+}

@@ -1,0 +1,5 @@
+public class UIMainButton : UIBaseButton
+{
+    public UILabel label1;
+    public UILabel label2;
+}

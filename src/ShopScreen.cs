@@ -3,8 +3,9 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// The shop window: a type tile per weapon type and a plate per shop item. A clicked plate becomes
-/// the selected one; at first it is the plate of highest selection priority.
+/// The shop window: a type tile per weapon type and a plate per shop item; a clicked type tile
+/// leaves only the weapons of its type. A clicked plate becomes the selected one; at first it is the
+/// plate of highest selection priority.
 /// </summary>
 public class ShopScreen : MonoBehaviour
 {
@@ -23,11 +24,20 @@ public class ShopScreen : MonoBehaviour
             tile.SetType(type);
             tile.SetWidth(300);
             tile.SetSaleBadge(type.ToString());
-            tile.onClick = item => Select(tile);
+            tile.onClick = item => Show(tile.GetWeaponType());
+        }
+        Show(null);
+    }
+
+    private void Show(WeaponData.Type? type)
+    {
+        foreach (var plate in GetComponentsInChildren<BaseShopItemPlate>(true).Where(p => !(p is WeaponTypePlate)))
+        {
+            Destroy(plate.gameObject);
         }
 
         var number = 0;
-        foreach (var item in Singleton.shopData.items)
+        foreach (var item in Singleton.shopData.items.Where(i => type == null || i is WeaponShopItem && Singleton.data.weapons[i.id].type == type))
         {
             var plate = CreatePlate(item);
             plate.Init(item);

@@ -22,11 +22,11 @@ public class IAPShopItem : BaseShopItem
     [XmlAttribute] public int discountPercent;
 
     [XmlIgnore] public State state;
-    private string _price = string.Empty;
+    private string _price;
 
     public string GetPriceAsString()
     {
-        return _price;
+        return _price ?? string.Empty;
     }
 
     /// <summary>

@@ -233,7 +233,7 @@ public class CommonShopItemPlate : BaseShopItemPlate
             {
                 // Assumes the shop data has an entry for that weapon; a null result would throw on
                 // the image access.
-                var shopItem = Singleton.shopData.GetShopItem(boxWeapon.GetItem()) as BaseShopItem;
+                var shopItem = Singleton.shopData.GetShopItem(boxWeapon.GetItem());
                 var texture = Util.LoadFromResourcesOrBundles<Texture>("Assets/UI/Shop/Textures/Bundles", shopItem.image);
                 _mysteryWeaponTexture.mainTexture = texture;
             }
@@ -484,7 +484,7 @@ public class CommonShopItemPlate : BaseShopItemPlate
 
         // Near-zero rather than zero start scale, presumably to keep widgets from collapsing to an
         // empty size.
-        const float temp = 0.001f;
+        const float startScale = 0.001f;
         const float alphaFrom = 0.01f;
         const float anchorsDuration = 0.4f;
         const float textAppearDelay = 0.3f;
@@ -498,20 +498,20 @@ public class CommonShopItemPlate : BaseShopItemPlate
         alphaAnim.ExcludeWidget(selection);
         _anims.Add(alphaAnim);
 
-        _anims.Add(nameBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(temp, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(nameBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(startScale, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
         _anims.Add(nameLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(nameLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
 
-        _anims.Add(powerBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(temp, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(powerBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(startScale, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
         _anims.Add(powerLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(powerLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
 
-        _anims.Add(statusBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(temp, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(statusBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(startScale, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
         _anims.Add(statusLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(statusLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
 
-        _anims.Add(saleBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(temp, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
-        _anims.Add(saleLine.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(temp, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(saleBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(startScale, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(saleLine.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(startScale, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
         _anims.Add(saleLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(saleLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(priceHardPrevLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
@@ -528,17 +528,17 @@ public class CommonShopItemPlate : BaseShopItemPlate
         _anims.Add(alternativeLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(alternativeLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
 
-        _anims.Add(priceHardBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(temp, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(priceHardBack.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(startScale, 1f), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
         _anims.Add(priceHardLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(priceHardLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
 
         _anims.Add(priceSoftLabel.gameObject.AddComponent<UIAnimationTypingText>().Setup(delay + textAppearDelay, textDuration, Interpolators.EasingType.Linear));
         _anims.Add(AnimationPresets.SetupPresetForText(Util.GetOrAddComponent<UIAnimationShaderDistortionTextureLabel>(priceSoftLabel.gameObject)).Setup(delay + textDistortDelay, textDuration, Interpolators.EasingType.Linear));
 
-        _anims.Add(lineCenter.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, temp), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
-        _anims.Add(lineLeft.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, temp), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
-        _anims.Add(sideLineLeft.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, temp), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
-        _anims.Add(sideLineRight.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, temp), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(lineCenter.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, startScale), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(lineLeft.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, startScale), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(sideLineLeft.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, startScale), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
+        _anims.Add(sideLineRight.gameObject.AddComponent<UIAnimationScaleRelative>().Setup(new Vector2(1, startScale), Vector2.one, delay, anchorsDuration, Interpolators.EasingType.Linear));
 
         _anims.Play();
     }

@@ -71,7 +71,7 @@ public class QualitySetter : MonoBehaviourExt
 		LogTo("Other.Quality");
 		// Only a cap on the frame rate; the display refresh and VR runtime can still hold it
 		// lower.
-		UnityEngine.Application.targetFrameRate = 120;
+		Application.targetFrameRate = 120;
 		SetupQualitySettings();
 		// Must run after SetupQualitySettings, because it reads the name of the quality level that
 		// call just set.
@@ -90,16 +90,7 @@ public class QualitySetter : MonoBehaviourExt
 
 	private void UpdateShaderLOD()
 	{
-		int num;
-		if (Loader.IsGameScene())
-		{
-			num = _shaderLODGame;
-		}
-		else
-		{
-			num = _shaderLODHome;
-		}
-		Shader.globalMaximumLOD = num;
+		Shader.globalMaximumLOD = Loader.IsGameScene() ? _shaderLODGame : _shaderLODHome;
 	}
 
 	private void SetupQualitySettings()
@@ -111,10 +102,10 @@ public class QualitySetter : MonoBehaviourExt
 	{
 		// Exact, case-sensitive match on the current level's name, so renamed quality levels
 		// silently stop matching.
-		string text = UnityEngine.QualitySettings.names[UnityEngine.QualitySettings.GetQualityLevel()];
+		string currentName = QualitySettings.names[QualitySettings.GetQualityLevel()];
 		for (int i = 0; i < list.Length; i++)
 		{
-			if (list[i] == text)
+			if (list[i] == currentName)
 			{
 				return true;
 			}
@@ -139,10 +130,10 @@ public class QualitySetter : MonoBehaviourExt
 		DecalLayerCullDistance = 30f;
 		EyeCandyLayerCullDistance = 30f;
 		canCreateTutorialDarkEffect = true;
-		string text = UnityEngine.QualitySettings.names[UnityEngine.QualitySettings.GetQualityLevel()];
+		string qualityName = QualitySettings.names[QualitySettings.GetQualityLevel()];
 		// On these higher profiles game scenes get a lower shader LOD limit (500) than other
 		// scenes (600).
-		if (text == "iPad3" || text == "iPhone5" || text == "AndroidHigh" || text == "AndroidHigh_NoVr" || text == "PC&Mac")
+		if (qualityName == "iPad3" || qualityName == "iPhone5" || qualityName == "AndroidHigh" || qualityName == "AndroidHigh_NoVr" || qualityName == "PC&Mac")
 		{
 			_shaderLODGame = 500;
 			_shaderLODHome = 600;
@@ -173,8 +164,7 @@ public class QualitySetter : MonoBehaviourExt
 
 	private void SetupQualitySettingsAndroid()
 	{
-		AndroidQuality quality = AndroidQualitySettings.Quality;
-		if (quality == AndroidQuality.High)
+		if (AndroidQualitySettings.Quality == AndroidQuality.High)
 		{
 			SetQualitySettingByName("AndroidHigh");
 		}
@@ -188,18 +178,18 @@ public class QualitySetter : MonoBehaviourExt
 
 	private void SetQualitySettingByName(string qualitySettingName)
 	{
-		int num = 0;
+		int index = 0;
 		// Linear search by name; if no level has this name, index 0 is used instead.
-		while (num < UnityEngine.QualitySettings.names.Length && !UnityEngine.QualitySettings.names[num].Equals(qualitySettingName))
+		while (index < QualitySettings.names.Length && !QualitySettings.names[index].Equals(qualitySettingName))
 		{
-			num++;
+			index++;
 		}
-		if (num >= UnityEngine.QualitySettings.names.Length)
+		if (index >= QualitySettings.names.Length)
 		{
-			num = 0;
+			index = 0;
 		}
 		// The true argument also applies the expensive changes, such as anti-aliasing,
 		// immediately.
-		UnityEngine.QualitySettings.SetQualityLevel(num, true);
+		QualitySettings.SetQualityLevel(index, true);
 	}
 }

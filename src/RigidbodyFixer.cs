@@ -28,14 +28,14 @@ public class RigidbodyFixer : MonoBehaviour
 	private float AdvanceValue(float x, float dXdT, float xMin)
 	{
 		// Decays at 2 units per second, e.g. drag 2 returns to its original 1 after 0.5 s.
-		float num = x + dXdT * Time.deltaTime;
+		float next = x + dXdT * Time.deltaTime;
 		// Never drops below the value read in Awake.
-		return (!(num < xMin)) ? num : xMin;
+		return next < xMin ? xMin : next;
 	}
 
 	private void Update()
 	{
-		if ((bool)_rigidbody)
+		if (_rigidbody)
 		{
 			_rigidbody.drag = AdvanceValue(_rigidbody.drag, -2f, _originalDrag);
 			_rigidbody.angularDrag = AdvanceValue(_rigidbody.angularDrag, -2f, _originalAngularDrag);

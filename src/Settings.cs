@@ -127,8 +127,8 @@ public class Settings : MonoBehaviourExt
 		{
 			_data.Notifications = value;
 			ANotificationManager.SetEnabled(value);
-			string text = "NOTIFICATION_SETTING_CHANGED";
-			AStats.Kontagent.LogEvent(text, new string[]
+			string eventName = "NOTIFICATION_SETTING_CHANGED";
+			AStats.Kontagent.LogEvent(eventName, new string[]
 			{
 				"DCP",
 				null,
@@ -136,7 +136,7 @@ public class Settings : MonoBehaviourExt
 				null,
 				null
 			});
-			AStats.Nanigans.LogEvent(text, string.Empty);
+			AStats.Nanigans.LogEvent(eventName, string.Empty);
 			this.onSettingsChanged();
 		}
 	}
@@ -290,7 +290,7 @@ public class Settings : MonoBehaviourExt
 			// Filled from the current localization locale on first read; Save then stores it.
 			if (string.IsNullOrEmpty(_data.MainLocale))
 			{
-				_data.MainLocale = global::Zenmetor.Localization.Strings.Locale;
+				_data.MainLocale = Strings.Locale;
 			}
 			return _data.MainLocale;
 		}
@@ -305,10 +305,10 @@ public class Settings : MonoBehaviourExt
 
 	public float GetCameraSensitivity()
 	{
-		float num = _data.Sensitivity;
+		float sensitivity = _data.Sensitivity;
 		// 1 maps to 1; above 1 it grows linearly (2 gives 5); below 1 it shrinks reciprocally (0.5
 		// gives 1/3, 0 gives 0.2).
-		return (!(num > 1f)) ? (1f / (1f + (1f - num) * 4f)) : (1f + (num - 1f) * 4f);
+		return sensitivity > 1f ? 1f + (sensitivity - 1f) * 4f : 1f / (1f + (1f - sensitivity) * 4f);
 	}
 
 	private void Load()
@@ -346,10 +346,10 @@ public class Settings : MonoBehaviourExt
 	private void UpdateVolume()
 	{
 		// If no sound manager exists yet, volumes are not applied until the next change event.
-		if (Zenmetor.SoundManager.SoundManager.Instance != null)
+		if (SoundManager.Instance != null)
 		{
-			Zenmetor.SoundManager.SoundManager.Instance.VolumeSounds = SoundVolume;
-			Zenmetor.SoundManager.SoundManager.Instance.VolumeMusic = MusicVolume;
+			SoundManager.Instance.VolumeSounds = SoundVolume;
+			SoundManager.Instance.VolumeMusic = MusicVolume;
 		}
 	}
 }

@@ -4,8 +4,8 @@ public class ShopLogger : LoggerSingleton<ShopLogger>
 {
 	public ShopLogger()
 	{
-		LoggerSingleton<ShopLogger>.SetLoggerName("Shop");
+		SetLoggerName("Shop");
 		// Level 20 sets the minimum level this named "Shop" logger passes on.
-		LoggerSingleton<ShopLogger>.SetLevel(20);
+		SetLevel(20);
 	}
 }
